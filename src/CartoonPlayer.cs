@@ -9,8 +9,8 @@ public class CartoonPlayer : MonoBehaviour {
 	// Private Members
 #region Private Members
 
-	private AnimationCartoon mCurrentlyPlaying	= null;
-	private AnimationCartoon mCurrentCartoon	= null;
+	private Cartoon mCurrentlyPlaying	= null;
+	private Cartoon mCurrentCartoon	= null;
 	private Action mOnDone						= null;
 
 	private bool mPrevDown						= false;
@@ -61,7 +61,7 @@ public class CartoonPlayer : MonoBehaviour {
 
 		// Load resource.
 
-		mCurrentCartoon = Resources.Load( resourceName, typeof(AnimationCartoon) ) as AnimationCartoon;
+		mCurrentCartoon = Resources.Load( resourceName, typeof(Cartoon) ) as Cartoon;
 		// A missing resource also runs the callback, so the caller's flow continues.
 		if( mCurrentCartoon == null )
 		{
@@ -82,7 +82,7 @@ public class CartoonPlayer : MonoBehaviour {
 		mOnDone += onDone;
 
 		// Instantiate
-		mCurrentlyPlaying = Instantiate( mCurrentCartoon, Vector3.right * 500.0f, Quaternion.identity ) as AnimationCartoon;		
+		mCurrentlyPlaying = Instantiate( mCurrentCartoon, Vector3.right * 500.0f, Quaternion.identity ) as Cartoon;		
 
 		// Add our callback.
 		mCurrentlyPlaying.mOnDone += CartoonDone;

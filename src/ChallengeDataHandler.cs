@@ -7,23 +7,23 @@ using UnityEngine;
 public class ChallengeDataHandler : MonoBehaviour {
 	private static ChallengeDataHandler Instance = null;
 	
-	public GameSessionData mDefault;
-	public GameSessionData mQualifying;
-	public GameSessionData mQuarterFinal;
-	public GameSessionData mSemiFinal;
-	public GameSessionData mFinal;
+	public GameDataSet mDefault;
+	public GameDataSet mQualifying;
+	public GameDataSet mQuarterFinal;
+	public GameDataSet mSemiFinal;
+	public GameDataSet mFinal;
 	
 	private static void Load() {
 		if (Instance != null) return;
 		Instance = (Resources.Load("ChallengeDataHandler") as GameObject).GetComponent<ChallengeDataHandler>();
 	}
 	
-	public static GameSessionData GetDefaultData() {
+	public static GameDataSet GetDefaultData() {
 		Load();
 		return Instance.mDefault;
 	}
 	
-	public static GameSessionData GetData(League league) {
+	public static GameDataSet GetData(League league) {
 		Load();
 		switch (league) {
 			case League.Qualifying: return Instance.mQualifying;

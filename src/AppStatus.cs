@@ -1,0 +1,1 @@
+public enum AppStatus { LIVE, STAGING, TEST }

@@ -1,0 +1,1 @@
+public enum BonusItemName { EnergyDrink, EnergyBar, CustomShoes, CustomShoelaces }

@@ -1,0 +1,7 @@
+/// <summary>
+/// The challenge last started from the menu.
+/// </summary>
+public class CachedChallenge
+{
+	public static string recentlyPlayedChallenge;
+}

@@ -1,0 +1,1 @@
+public enum PSAxis { X, Y, Z }
