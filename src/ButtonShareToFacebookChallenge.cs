@@ -49,10 +49,9 @@ public class ButtonShareToFacebookChallenge : ButtonShareToFacebook
 					
 					this.TopScore();
 				}
-				else if(roundData.Division != null && roundData.Division.mHighestScore >= roundData.Division.mQualifyingScore.Score)
+				else if(roundData.Division != null && roundData.Division.mOwnScore >= roundData.Division.mQualifyingScore.Score)
 				{
-					// Reached when the division's top score meets the qualifying score, which is
-					// not necessarily this player's score.
+					// Reached when this player's own score meets the qualifying score.
 					this.CurrentlyQualified();
 				}
 				else if(league > 0)

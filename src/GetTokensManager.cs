@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 
@@ -321,22 +322,9 @@ public class GetTokensManager : MonoBehaviour
 
     void LSetProductList(Purchasable[] products)
     {
-        // Keyed by SortValue, so products with equal parsed prices collapse into the last one. Two
-        // products at 0.99 show as one, and all unparsable prices share the key 0.
-        SortedDictionary<float, Purchasable> sortedDictionary = new SortedDictionary<float, Purchasable>();
-        for (int i = 0; i < products.Length; i++)
-        {
-            sortedDictionary[products[i].SortValue] = products[i];
-        }
-
-        SortedDictionary<float, Purchasable>.ValueCollection sortedValues = sortedDictionary.Values;
-        mPurchasables = new Purchasable[sortedValues.Count];
-
-        int index = 0;
-        foreach (Purchasable purchasable in sortedValues)
-        {
-            mPurchasables[index++] = purchasable;
-        }        
+        // Ordered by SortValue. The sort is stable, so products with equal parsed prices all stay,
+        // in the order they came.
+        mPurchasables = products.OrderBy(p => p.SortValue).ToArray();
     }
 
     void ViewProducts()
