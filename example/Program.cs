@@ -12,11 +12,19 @@ public static class Program
 		foreach (string line in PlayPracticeSet()) Console.WriteLine(line);
 	}
 
-	/// <summary>Each arrow with the rating its swipe got, then the shot.</summary>
 	public static List<string> PlayPracticeSet() {
 		Scenes.Load();
 		Scenes.Tap(Scenes.PracticeButton);
 		Engine.Frame();
+		return PlaySet(arrow => Scenes.Direction(arrow));
+	}
+
+	/// <summary>
+	/// Plays the set that starts: each arrow gets the swipe that swipe gives for it in the middle of
+	/// its two-second life (none for a zero swipe), until a screen shows after the shot. Gives each
+	/// arrow with its rating, then the shot.
+	/// </summary>
+	public static List<string> PlaySet(Func<ArrowDirection, Vector3> swipe) {
 		List<string> lines = new List<string>();
 		bool[] shown = new bool[Scenes.FeedbackTexts.Length];
 		string shot = "Shot: none";
@@ -30,17 +38,18 @@ public static class Program
 				shown[i] = now;
 			}
 		};
-		for (int frames = 0; frames < 3000 && !Scenes.NextShotScreen.activeSelf; ++frames) {
+		for (int frames = 0; frames < 3000 && !Scenes.NextShotScreen.activeSelf && !Scenes.RetryScreen.activeSelf && !Scenes.SummaryScreen.activeSelf; ++frames) {
 			frame();
 			int arrow = Array.FindIndex(Scenes.Arrows, a => a.activeSelf);
-			if (arrow < 0) continue;
+			if (arrow < 0 || lines.Count > 0 && lines[lines.Count - 1] == "Arrow " + (ArrowDirection)arrow) continue;
 			lines.Add("Arrow " + (ArrowDirection)arrow);
-			// The arrow is in the middle of its two-second life after thirty frames.
+			Vector3 direction = swipe((ArrowDirection)arrow);
+			if (direction == Vector3.zero) continue;
 			for (int i = 0; i < 28; ++i) frame();
 			Vector3 middle = new Vector3(400f, 300f, 0f);
 			Engine.Press(middle);
 			frame();
-			Engine.Release(middle + Scenes.Direction((ArrowDirection)arrow) * 100f);
+			Engine.Release(middle + direction * 100f);
 			frame();
 		}
 		lines.Add(shot);

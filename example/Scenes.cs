@@ -10,6 +10,7 @@ public static class Scenes
 {
 	public const string MenuLevel = "Menu";
 
+	public static MenuManager MainMenu;
 	public static UIButton PracticeButton;
 	public static GameObject[] Arrows;
 	public static FeedbackText[] FeedbackTexts;
@@ -24,6 +25,8 @@ public static class Scenes
 	public static ExcitementLevel[] Excitement;
 	public static CrowdObject[] Crowd;
 	public static ButtonAbortPlay AbortButton;
+	public static UIButton RetryButton, GiveUpButton, ChooseA, ChooseB;
+	public static MeshRenderer AvatarRenderer;
 	public static ChoicePopups Choice;
 	public static Popup ChoicePopup;
 
@@ -54,15 +57,6 @@ public static class Scenes
 		T button = Add<T>(name, parent);
 		button.gameObject.AddComponent<UIButton>();
 		return button;
-	}
-
-	/// <summary>A swipe over two frames, from the middle of the screen.</summary>
-	public static void Swipe(Vector3 direction) {
-		Vector3 middle = new Vector3(400f, 300f, 0f);
-		Engine.Press(middle);
-		Engine.Frame();
-		Engine.Release(middle + direction * 100f);
-		Engine.Frame();
 	}
 
 	public static Vector3 Direction(ArrowDirection arrow) {
@@ -120,17 +114,17 @@ public static class Scenes
 		return player;
 	}
 
-	private static void Menu() {
+	public static void Menu() {
 		PlayerManager players = Add<PlayerManager>("PlayerManager");
 		players.mPlayers = new Player[] { Player("Rookie", 0f, 0f, string.Empty), Player("Star", 25f, 25f, "5c1f0e5b8d1a4f0e9b3c2a7d6e4f8a01") };
-		MenuManager menu = Add<MenuManager>("MenuManager");
+		MenuManager menu = MainMenu = Add<MenuManager>("MenuManager");
 		GameObject main = Object("_02MainMenu", menu.transform);
 		menu.mScreens = new GameObject[] { main };
 		menu.mStartScreen = "_02MainMenu";
 		PracticeButton = Button<ButtonStartPractise>("Practice", main.transform).GetComponent<UIButton>();
 	}
 
-	private static void Gameplay() {
+	public static void Gameplay() {
 		Add<SoundManager>("SoundManager");
 		Add<CameraController>("Camera").gameObject.AddComponent<Camera>();
 
@@ -148,7 +142,7 @@ public static class Scenes
 		PowerBar power = Add<PowerBar>("PowerBar");
 		power.mBar = Add<UIProgressBar>("Bar", power.transform);
 		AvatarHandler avatar = Add<AvatarHandler>("Avatar");
-		avatar.mRenderer = avatar.gameObject.AddComponent<MeshRenderer>();
+		avatar.mRenderer = AvatarRenderer = avatar.gameObject.AddComponent<MeshRenderer>();
 
 		HintController hint = Add<HintController>("Hint");
 		hint.mHintCount = 3;
@@ -164,7 +158,7 @@ public static class Scenes
 		Football.mYCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
 		Football.mScaleCurve = new AnimationCurve(new Keyframe(0f, 1f), new Keyframe(1f, 0.5f));
 		GoalAnimation = Football.mGoalLaunchAnimation = Football.gameObject.AddComponent<Animation>();
-		GoalAnimation.AddClip("anim_football_win", 1f, Event(0.3f, "PlayFinalShotFX"), Event(0.35f, "Screenshake"));
+		GoalAnimation.AddClip("anim_football_win", 1.8f, Event(1.5f, "PlayFinalShotFX"), Event(1.55f, "Screenshake"));
 		FailAnimation = Football.mFailLaunchAnimation = Football.gameObject.AddComponent<Animation>();
 		FailAnimation.AddClip("anim_football_fail", 1f);
 		Football.mFailShotSFX = Sound("FailShot", Football.transform);
@@ -222,6 +216,12 @@ public static class Scenes
 			ball.mGoal = Object("Goal", ball.transform);
 			ball.mMiss = Object("Miss", ball.transform);
 		}
+		RetryButton = Add<UIButton>("RetryButton", Retry.transform);
+		RetryButton.scriptWithMethodToInvoke = Retry;
+		RetryButton.methodToInvoke = "Retry";
+		GiveUpButton = Add<UIButton>("GiveUpButton", Retry.transform);
+		GiveUpButton.scriptWithMethodToInvoke = Retry;
+		GiveUpButton.methodToInvoke = "GiveUp";
 		Retry.mLeagueIndicator = Add<IndicateIndex>("League", Retry.transform);
 		Retry.mLeagueIndicator.mObjects = new GameObject[4];
 		for (int i = 0; i < 4; ++i) Retry.mLeagueIndicator.mObjects[i] = Object(((League)i).ToString(), Retry.mLeagueIndicator.transform);
@@ -237,6 +237,9 @@ public static class Scenes
 		Choice.mText = Add<SpriteText>("Text", ChoicePopup.transform);
 		Choice.mSymbols = Object("Symbols", ChoicePopup.transform);
 		Choice.mWords = Object("Words", ChoicePopup.transform);
+		ChooseA = Button<ButtonABChoice>("A", ChoicePopup.transform).GetComponent<UIButton>();
+		ChooseA.GetComponent<ButtonABChoice>().ChooseA = true;
+		ChooseB = Button<ButtonABChoice>("B", ChoicePopup.transform).GetComponent<UIButton>();
 		ChoicePopup.gameObject.SetActive(false);
 		AbortButton = Button<ButtonAbortPlay>("Abort");
 		AbortButton.mLevel = MenuLevel;
