@@ -27,6 +27,7 @@ public static class Scenes
 	public static ButtonAbortPlay AbortButton;
 	public static UIButton RetryButton, GiveUpButton, ChooseA, ChooseB;
 	public static MeshRenderer AvatarRenderer;
+	public static HintController Hint;
 	public static ChoicePopups Choice;
 	public static Popup ChoicePopup;
 
@@ -144,7 +145,7 @@ public static class Scenes
 		AvatarHandler avatar = Add<AvatarHandler>("Avatar");
 		avatar.mRenderer = AvatarRenderer = avatar.gameObject.AddComponent<MeshRenderer>();
 
-		HintController hint = Add<HintController>("Hint");
+		HintController hint = Hint = Add<HintController>("Hint");
 		hint.mHintCount = 3;
 		hint.mSprite = Add<SpriteText>("HintText", hint.transform);
 		hint.mExclamationMark = Add<SpriteText>("Exclamation", hint.transform);

@@ -51,9 +51,9 @@ public static class Host
 
 	/// <summary>
 	/// Signed in, from the challenge screen through the boost screen with nothing chosen, to the
-	/// first set of the challenge's current league.
+	/// first set of the challenge's current league. onBoostScreen may choose boosts before Play.
 	/// </summary>
-	public static void StartChallenge(params System.Action[] gameplayParts) {
+	public static void StartChallenge(System.Action onBoostScreen = null, params System.Action[] gameplayParts) {
 		SignIn();
 		Menus.Load(Menus.ChallengeScreen, Menus.BoostPicker);
 		if (gameplayParts.Length > 0) {
@@ -66,7 +66,9 @@ public static class Host
 		Scenes.Tap(Menus.SelectChallenge.GetComponent<UIButton>());
 		Engine.Frame();
 		Engine.Frame();
+		if (onBoostScreen != null) onBoostScreen();
 		Scenes.Tap(Menus.PlayButton);
+		Engine.Frame();
 		Engine.Frame();
 	}
 }
