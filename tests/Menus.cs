@@ -16,6 +16,7 @@ public static class Menus
 	public static GetTokensManager Shop;
 	public static TextScrollPopups TextPopups;
 	public static SelectPlayerManager Players;
+	public static SocialManager Social;
 
 	/// <summary>Loads the menu level with the given parts added.</summary>
 	public static void Load(params System.Action[] parts) {
@@ -24,7 +25,8 @@ public static class Menus
 			Add(SplashScreen = Scenes.Object("_01Splash"));
 			Spinner = Scenes.Object("Spinner");
 			Scenes.Add<SpinningFootballManager>("SpinningFootball").mSpinner = Spinner;
-			Scenes.Add<SocialManager>("Social").mAppID = "4321";
+			Social = Scenes.Add<SocialManager>("Social");
+			Social.mAppID = "4321";
 			Popups();
 			foreach (System.Action part in parts) part();
 		});
