@@ -190,13 +190,14 @@ public class ChallengeTests
 			start.TEMP_PLAYER = Scenes.Player("Temp", 0f, 0f, string.Empty);
 			start.mWrongVersion = Menus.Popup("WrongVersion", start.transform);
 		});
-		WebServiceParameters.CurrentlySelectedChallengeID = "ch1";
 		Engine.Frame();
 		Tap(start);
 		Engine.Frame();
 		Assert.True(start.mWrongVersion.mGO.activeSelf);
 
 		Host.SignIn();
+		Tap(Menus.SelectChallenge);
+		Engine.Frame();
 		Tap(start);
 		Engine.Frame();
 		Engine.Frame();

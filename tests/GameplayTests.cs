@@ -38,6 +38,21 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void RandomDispersalSendsTheSetsArrowsInAnotherOrder() {
+		Host.Start();
+		GameDataSet data = ChallengeDataHandler.GetData(League.QuarterFinal);
+		data.mRandomArrowDispersal = true;
+		Scenes.Tap(Scenes.PracticeButton);
+		Engine.Frame();
+
+		List<string> lines = Program.PlaySet(Scenes.Direction);
+		data.mRandomArrowDispersal = false;
+
+		Assert.NotEqual(new[] { "Arrow Up: Flawless", "Arrow Right: Flawless", "Arrow Down: Flawless", "Arrow Left: Flawless", "Shot: goal" }, lines);
+		Assert.Equal(new[] { "Arrow Down: Flawless", "Arrow Left: Flawless", "Arrow Right: Flawless", "Arrow Up: Flawless", "Shot: goal" }, lines.OrderBy(l => l));
+	}
+
+	[Fact]
 	public void ChallengeSetLaunchesTokensAndRaisesTheCrowdAndTheShot() {
 		Host.Start();
 		Host.Challenge("ch1", "Cup", "Running", "Upcoming", "Upcoming", "Upcoming");
