@@ -5,7 +5,7 @@ using UnityEngine;
 
 public struct POINTER_INFO
 {
-	public enum INPUT_EVENT { NO_CHANGE, PRESS, RELEASE, TAP, MOVE, DRAG }
+	public enum INPUT_EVENT { PRESS, TAP }
 
 	public INPUT_EVENT evt;
 	public AutoSpriteControlBase targetObj;

@@ -16,7 +16,6 @@ namespace com.ea.starpowerapi
 		public string Email;
 		public string DisplayName;
 		public long Credits;
-		public long Points;
 		public double Form;
 		public List<string> OwnedItems = new List<string>();
 	}
@@ -61,7 +60,7 @@ namespace com.ea.starpowerapi
 			string sessionId = Guid.NewGuid().ToString("N");
 			mSessions[sessionId] = new Session { Account = account, Challenge = challenge };
 			return Package.Answer("Success", "SessionId", sessionId, "Form", Package.Number(account.Form),
-				"ActiveItems", Package.List(account.OwnedItems, i => i), "Credits", account.Credits);
+				"ActiveItems", Package.List(account.OwnedItems, i => i));
 		}
 
 		/// <summary>Takes the catalogue price of the items; once-only items stay with the account.</summary>
