@@ -351,6 +351,7 @@ public class BoostPlayerManager : MonoBehaviour {
 			}
 			else {
 				// buy some money
+				GetTokensManager.NeedMoreMoney = true;
 				GetTokensManager.ShowGetTokens();
 			}
 			

@@ -381,6 +381,11 @@ public class GetTokensManager : MonoBehaviour
         Invoke("ScrollToZero", 0.1f);
     }
 
+    void ScrollToZero()
+    {
+        mSelectionScroll.ScrollToItem(0, 0f);
+    }
+
     void DeliverMessage()
     {
         Show(Instance.mErrorMessageObject);

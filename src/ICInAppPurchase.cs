@@ -12,7 +12,7 @@ public class ICInAppPurchase
 		if (!mListening) {
 			mListening = true;
 			GoogleIAB.queryInventorySucceededEvent += ProductsArrived;
-			GoogleIAB.queryInventoryFailedEvent += Failed;
+			GoogleIAB.queryInventoryFailedEvent += Unavailable;
 			GoogleIAB.purchaseSucceededEvent += Purchased;
 			GoogleIAB.purchaseFailedEvent += Failed;
 		}
@@ -24,7 +24,8 @@ public class ICInAppPurchase
 		List<string> packages = new List<string>();
 		foreach (object o in (List<object>)catalogue.Data["Items"]) {
 			Dictionary<string, object> item = (Dictionary<string, object>)o;
-			if (long.Parse(item["Tokens"].ToString()) > 0) packages.Add((string)item["ItemId"]);
+			bool bought = (bool)item["OnceOnly"] && (bool)item["Owned"];
+			if (long.Parse(item["Tokens"].ToString()) > 0 && !bought) packages.Add((string)item["ItemId"]);
 		}
 		GoogleIAB.queryInventory(packages.ToArray());
 	}
@@ -39,8 +40,21 @@ public class ICInAppPurchase
 		GetTokensManager.SetProducts(products);
 	}
 
+	/// <summary>
+	/// The server adds the paid package's tokens to the account and answers the credits.
+	/// </summary>
 	private static void Purchased(string productId) {
+		WebResult result = WebServices.RedeemPurchase(productId);
+		if (!result.Success) {
+			Failed(result.Error);
+			return;
+		}
+		Wallet.SetCredits(int.Parse(result.Data["Credits"].ToString()));
 		GetTokensManager.ReportProcessingPurchase();
+	}
+
+	private static void Unavailable(string error) {
+		GetTokensManager.SetMessage(NeoLanguageManager.Get("MESSAGE_SHOP_UNAVAILABLE") + '\n' + error);
 	}
 
 	private static void Failed(string error) {

@@ -96,6 +96,7 @@ public class RetryController : MonoBehaviour {
 		}
 		else {
 			// buy some money
+			GetTokensManager.NeedMoreMoney = true;
 			GetTokensManager.ShowGetTokens();
 		}
 		

@@ -48,6 +48,7 @@ public class SelectChallengeManager : MonoBehaviour {
 		if (template == null || template.Owned || mBuyResult != null) return;
 		int price = PriceManager.Get(template.ChallengeID);
 		if (Wallet.Credits < price) {
+			GetTokensManager.NeedMoreMoney = true;
 			GetTokensManager.ShowGetTokens();
 			return;
 		}

@@ -37,6 +37,7 @@ public class SelectPlayerManager : MonoBehaviour {
 		if (player.IsOwned) return;
 		int price = PriceManager.Get(player.mItemID);
 		if (Wallet.Credits < price) {
+			GetTokensManager.NeedMoreMoney = true;
 			GetTokensManager.ShowGetTokens();
 			return;
 		}

@@ -21,6 +21,10 @@ public class WebServices
 		return Send(new ResetPasswordRequest { Email = email });
 	}
 
+	public static WebResult RedeemPurchase(string productID) {
+		return Send(new RedeemPurchaseRequest { ProductId = productID });
+	}
+
 	public static WebResult GetCatalogue() {
 		return Send(new CatalogueRequest());
 	}

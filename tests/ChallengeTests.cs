@@ -152,12 +152,16 @@ public class ChallengeTests
 		Assert.Equal(0.1, BonusData.TimingBonus, 5);
 
 		Host.Account.Credits = 5;
+		Host.Sell("pack_small", 0, false, 50);
+		GoogleIAB.Available = true;
+		GoogleIAB.Inventory.Add(new GoogleSkuInfo { title = "Small pack", productId = "pack_small", price = "$0.99" });
 		Host.StartChallenge(() => {
 			Engine.Scene(Menus.TokenShop);
 			Scenes.Tap(Menus.BoostButtons[1].mButton);
 		});
 		Assert.Equal(Scenes.MenuLevel, Application.loadedLevelName);
 		Assert.True(Menus.Shop.mPopup.mGO.activeSelf);
+		Assert.Equal("NeedMoney(Clone)", Menus.Shop.mSelectionScroll.GetComponentsInChildren<UIListItemContainer>()[0].name);
 		Assert.Equal(5, Host.Account.Credits);
 	}
 

@@ -21,6 +21,7 @@ public static class Host
 		FB.Posts.Clear();
 		WebServiceParameters.Online = true;
 		WebServiceParameters.Form = 0;
+		GetTokensManager.NeedMoreMoney = false;
 		StarPowerServer.Current = new StarPowerServer();
 		Account = new Account { TokenId = "token-1", Email = "fan@example.com", DisplayName = "Fan", Credits = 100 };
 		StarPowerServer.Current.Accounts.Add(Account);

@@ -22,7 +22,7 @@ public class ShopTests
 		Host.SignIn();
 		Host.Sell("pack_big", 0, false, 500);
 		Host.Sell("pack_small", 0, false, 50);
-		Host.Sell("pack_starter", 0, true, 60);
+		Host.Sell("pack_starter", 0, true, 300);
 		GoogleIAB.Available = true;
 		GoogleIAB.Inventory.Add(new GoogleSkuInfo { title = "Big pack (Football Tokens)", productId = "pack_big", price = "$4.99" });
 		GoogleIAB.Inventory.Add(new GoogleSkuInfo { title = "Small pack (Football Tokens)", productId = "pack_small", price = "$0.99" });
@@ -33,8 +33,11 @@ public class ShopTests
 		Engine.Frame();
 
 		Assert.True(Menus.Shop.mSelectionObject.activeSelf);
-		Assert.Equal(new[] { "Small pack 50 $0.99", "Starter pack 60 $0.99", "Big pack 500 $4.99" }, Rows());
+		Assert.Equal(new[] { "Small pack 50 $0.99", "Starter pack 300 $0.99", "Big pack 500 $4.99" }, Rows());
+		Assert.Equal("Description(Clone)", Menus.Shop.mSelectionScroll.GetComponentsInChildren<UIListItemContainer>()[0].name);
 		Assert.Equal(4, Menus.Shop.mSelectionScroll.GetComponentsInChildren<UIListItemContainer>().Length);
+		Engine.Run(0.2f);
+		Assert.Equal(0, Menus.Shop.mSelectionScroll.SnappedItem.Index);
 
 		Engine.Frame();
 		SelectTokenHelper starter = Menus.Shop.mSelectionScroll.GetComponentsInChildren<SelectTokenHelper>()[1];
@@ -47,6 +50,8 @@ public class ShopTests
 		Assert.Equal(NeoLanguageManager.Get("MESSAGE_PURCHASE_PROCESSING"), Menus.Shop.mErrorMessage.Text);
 		Engine.Frame();
 		Assert.StartsWith(NeoLanguageManager.Get("MESSAGE_PURCHASE_FAILED"), Menus.Shop.mErrorMessage.Text);
+		Assert.Equal(100, Wallet.Credits);
+		Assert.Equal(100, Host.Account.Credits);
 
 		GetTokensManager.ShowProducts();
 		Engine.Frame();
@@ -57,8 +62,20 @@ public class ShopTests
 		Scenes.Tap(Menus.Shop.mConfirmButton.GetComponent<UIButton>());
 		Engine.Frame();
 		Assert.True(Menus.Shop.mErrorMessageObject.activeSelf);
+		Assert.Equal(400, Host.Account.Credits);
 		Engine.Run(5.1f);
+		Assert.Equal("400", Menus.Shop.mCurrentTokensText.Text);
 		Assert.Equal(new[] { "Small pack 50 $0.99", "Big pack 500 $4.99" }, Rows());
+
+		Host.Start();
+		Host.SignIn();
+		Host.Sell("pack_starter", 0, true, 300);
+		Host.Account.OwnedItems.Add("pack_starter");
+		GoogleIAB.Available = true;
+		GoogleIAB.Inventory.Add(new GoogleSkuInfo { title = "Starter pack", productId = "pack_starter", price = "$0.99" });
+		OpenShop();
+		Engine.Frame();
+		Assert.Equal("Empty product list", Menus.Shop.mErrorMessage.Text);
 	}
 
 	[Fact]
@@ -68,7 +85,7 @@ public class ShopTests
 		OpenShop();
 		Engine.Frame();
 		Assert.True(Menus.Shop.mErrorMessageObject.activeSelf);
-		Assert.StartsWith(NeoLanguageManager.Get("MESSAGE_PURCHASE_FAILED"), Menus.Shop.mErrorMessage.Text);
+		Assert.StartsWith(NeoLanguageManager.Get("MESSAGE_SHOP_UNAVAILABLE"), Menus.Shop.mErrorMessage.Text);
 
 		Host.Start();
 		Host.SignIn();

@@ -22,6 +22,9 @@ namespace Extensions.RequestPackages
 		public long ExpectedCost;
 	}
 
+	/// <summary>A token package that billing says is paid.</summary>
+	public class RedeemPurchaseRequest : Request { public string ProductId; }
+
 	public class ResetPasswordRequest : Request { public string Email; }
 
 	public class ReportScoreRequest : Request

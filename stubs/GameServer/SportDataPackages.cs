@@ -32,8 +32,9 @@ namespace Extensions.SportDataPackages
 			return list;
 		}
 
-		public static object Of(CatalogueItem item) {
-			return Object("ItemId", item.ItemId, "Price", item.Price, "OnceOnly", item.OnceOnly, "Tokens", item.Tokens);
+		public static object Of(CatalogueItem item, Account account) {
+			return Object("ItemId", item.ItemId, "Price", item.Price, "OnceOnly", item.OnceOnly, "Tokens", item.Tokens,
+				"Owned", account.OwnedItems.Contains(item.ItemId));
 		}
 
 		public static object Of(Challenge challenge, Account account, bool owned) {

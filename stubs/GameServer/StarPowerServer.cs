@@ -41,10 +41,11 @@ namespace com.ea.starpowerapi
 			Account account = Accounts.Find(a => a.TokenId == request.TokenId);
 			if (account == null) return Package.Answer("NoTokenID");
 			if (request.Version != RequiredVersion) return Package.Answer("IncorrectVersionId");
-			if (request is CatalogueRequest) return Package.Answer("Success", "Items", Package.List(Catalogue.Values, Package.Of));
+			if (request is CatalogueRequest) return Package.Answer("Success", "Items", Package.List(Catalogue.Values, i => Package.Of(i, account)));
 			if (request is ChallengesRequest) return Package.Answer("Success", "Challenges", Package.List(Challenges, c => Package.Of(c, account, Owns(account, c.Id))));
 			if (request is StartGameRequest) return StartGame(account, ((StartGameRequest)request).ChallengeId);
 			if (request is BuyItemsRequest) return BuyItems(account, (BuyItemsRequest)request);
+			if (request is RedeemPurchaseRequest) return RedeemPurchase(account, ((RedeemPurchaseRequest)request).ProductId);
 			if (request is ReportScoreRequest) return ReportScore(account, (ReportScoreRequest)request);
 			return Package.Answer("UnknownRequest");
 		}
@@ -79,6 +80,16 @@ namespace com.ea.starpowerapi
 				if (Catalogue[id].OnceOnly) account.OwnedItems.Add(id);
 			}
 			return Package.Answer("Success", "CreditsLeft", account.Credits);
+		}
+
+		/// <summary>A paid package adds its tokens; a once-only one stays with the account.</summary>
+		private Dictionary<string, object> RedeemPurchase(Account account, string productId) {
+			if (!Catalogue.ContainsKey(productId) || Catalogue[productId].Tokens <= 0) return Package.Answer("UnknownItem");
+			CatalogueItem item = Catalogue[productId];
+			if (item.OnceOnly && account.OwnedItems.Contains(productId)) return Package.Answer("AlreadyOwned");
+			account.Credits += item.Tokens;
+			if (item.OnceOnly) account.OwnedItems.Add(productId);
+			return Package.Answer("Success", "Credits", account.Credits);
 		}
 
 		/// <summary>The score stands in the division of the challenge's current round.</summary>
