@@ -21,10 +21,16 @@ public class FeedbackHandler : MonoBehaviour {
 	private Vector3 mOriginalTickerScale;
 	private Vector3 mMaxTickerScale;
 	private static int mGatheredPoints = 0;
+	/// <summary>Points of launched tokens that have not reached the crowd score yet.</summary>
+	private static int mTokensInFlight;
 	private float mTokenDelay;
 
 	public static int GatheredPoints {
 		get { return mGatheredPoints; }
+	}
+
+	public static bool TokensInFlight {
+		get { return mTokensInFlight > 0; }
 	}
 
 	public float mFlawless = 0.99f;
@@ -67,6 +73,7 @@ public class FeedbackHandler : MonoBehaviour {
 		}
 		
 		mGatheredPoints = 0;
+		mTokensInFlight = 0;
 		mPrevPoints = 0;
 		// Gathered and stored points are both zero at this point.
 		Reset(true);
@@ -113,6 +120,7 @@ public class FeedbackHandler : MonoBehaviour {
 		// 2 tokens.
 		int diff = Mathf.FloorToInt((float)ComboCalculator.ComboValue) - Mathf.FloorToInt((float)prev);
 		if (diff > 0 && !GameLogic.IsPractise) {
+			mTokensInFlight += diff;
 			for (int i = 0; i < diff; ++i) {
 				// Each token is scheduled 0.1 s after the last pending one. mTokenDelay shrinks as
 				// tokens fire, so new bursts queue behind earlier ones.
@@ -195,6 +203,7 @@ public class FeedbackHandler : MonoBehaviour {
 	
 	public static void IncreaseCrowdPoints(int points) {
 		mGatheredPoints += points;
+		mTokensInFlight -= points;
 		Instance.mCrowdScoreDisplay.Text = mGatheredPoints.ToString();
 		// Restarts the one-second ticker pulse.
 		Instance.mTickerTimer = 0f;

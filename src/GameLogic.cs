@@ -185,6 +185,11 @@ public class GameLogic : MonoBehaviour {
 	}
 
 	private void AfterShot() {
+		// The set ends once every token it launched has reached the crowd score.
+		if (FeedbackHandler.TokensInFlight) {
+			Invoke("AfterShot", 0.1f);
+			return;
+		}
 		if (mGoal) mPoints += FeedbackHandler.GatheredPoints;
 
 		if (!mGoal && !IsPractise) {

@@ -9,7 +9,12 @@ public class NeoLanguageManager
 {
 	private static Dictionary<string, string> mTexts;
 
-	public static string UsedLanguage { get; private set; }
+	/// <summary>
+	/// The saved language, or the first available one before any is chosen.
+	/// </summary>
+	public static string UsedLanguage {
+		get { return PlayerPrefs.GetString("Language", TeamCentralControl.AvailableLanguages[0]); }
+	}
 
 	public static void Load(string language) {
 		TextAsset file = Resources.Load("Languages/" + language) as TextAsset;
@@ -19,7 +24,6 @@ public class NeoLanguageManager
 			int split = line.IndexOf('=');
 			if (split > 0) mTexts[line.Substring(0, split).Trim()] = line.Substring(split + 1).Trim();
 		}
-		UsedLanguage = language;
 		PlayerPrefs.SetString("Language", language);
 	}
 
@@ -27,7 +31,7 @@ public class NeoLanguageManager
 	/// The text of the key, or the key itself when the language has none.
 	/// </summary>
 	public static string Get(string key) {
-		if (mTexts == null) Load(PlayerPrefs.GetString("Language", TeamCentralControl.AvailableLanguages[0]));
+		if (mTexts == null) Load(UsedLanguage);
 		string text;
 		return mTexts != null && mTexts.TryGetValue(key, out text) ? text : key;
 	}

@@ -51,7 +51,7 @@ public class SelectPlayerManager : MonoBehaviour {
 		SpinningFootballManager.DecreaseSpinningFootball();
 		if (mBuyResult.Success) {
 			Wallet.SetCredits(int.Parse(mBuyResult.Data["CreditsLeft"].ToString()));
-			mBuying.IsOwned = true;
+			PlayerManager.AddActiveItem(mBuying.mItemID);
 		}
 		mBuyResult = null;
 	}

@@ -4,6 +4,6 @@
 public class SyncedWebLanguageRequester
 {
 	public static void Sync() {
-		if (NeoLanguageManager.UsedLanguage != null) NeoLanguageManager.Load(NeoLanguageManager.UsedLanguage);
+		NeoLanguageManager.Load(NeoLanguageManager.UsedLanguage);
 	}
 }

@@ -53,6 +53,10 @@ public class ChallengeTests
 		Assert.False(Menus.SelectChallenge.mRenderers[0].enabled);
 		Assert.False(Menus.SelectChallenge.collider.enabled);
 
+		Host.Challenge("ch1", "Cup", "Running");
+		Menus.Load(Menus.ChallengeScreen);
+		Engine.Run(1.1f);
+		Assert.True(Menus.SelectChallenge.mRenderers[0].enabled);
 		Tap(Menus.SelectChallenge);
 
 		Assert.True(Menus.SignUpScreen.activeSelf);
@@ -190,7 +194,7 @@ public class ChallengeTests
 		Host.Challenge("ch1", "Cup", "Running");
 		ButtonStartGame start = null;
 		Menus.Load(Menus.ChallengeScreen, () => {
-			start = Button<ButtonStartGame>("QuickStart");
+			start = Scenes.Button<ButtonStartGame>("QuickStart");
 			start.TEMP_PLAYER = Scenes.Player("Temp", 0f, 0f, string.Empty);
 			start.mWrongVersion = Menus.Popup("WrongVersion", start.transform);
 		});
@@ -267,7 +271,7 @@ public class ChallengeTests
 		ButtonScrollPlayers scroll = null;
 		ButtonSelectPlayer select = null;
 		ButtonBuyPlayer buy = null;
-		Menus.Load(Menus.PlayerScreen, () => {
+		System.Action buttons = () => {
 			Transform t = Menus.Players.transform;
 			scroll = Scenes.Button<ButtonScrollPlayers>("Right", t);
 			scroll.mManager = Menus.Players;
@@ -277,7 +281,8 @@ public class ChallengeTests
 			select.mSwitchToScreenID = "_02MainMenu";
 			buy = Scenes.Button<ButtonBuyPlayer>("Buy", t);
 			buy.mManager = Menus.Players;
-		});
+		};
+		Menus.Load(Menus.PlayerScreen, buttons);
 		Engine.Frame();
 
 		Tap(scroll);
@@ -293,5 +298,10 @@ public class ChallengeTests
 		Assert.True(Scenes.PracticeButton.gameObject.activeInHierarchy);
 		Assert.Equal(1, PlayerPrefs.GetInt("LastUsedPlayer"));
 		Assert.Equal(0.25, BonusData.TimingBonus, 5);
+
+		Menus.Load(Menus.PlayerScreen, buttons);
+		Tap(scroll);
+		Tap(select);
+		Assert.True(Scenes.PracticeButton.gameObject.activeInHierarchy);
 	}
 }

@@ -56,12 +56,12 @@ public class GameplayTests
 	public void ChallengeSetLaunchesTokensAndRaisesTheCrowdAndTheShot() {
 		Host.Start();
 		Host.Challenge("ch1", "Cup", "Running", "Upcoming", "Upcoming", "Upcoming");
-		Host.StartChallenge();
+		Host.StartChallenge(null, () => { foreach (SupporterTokenFeedback token in Scenes.Tokens) token.mFlightTime = 3f; });
 
 		List<string> lines = Program.PlaySet(Scenes.Direction);
 
 		Assert.Equal(new[] { "Arrow Up: Flawless", "Arrow Right: Flawless", "Arrow Down: Flawless", "Shot: goal" }, lines);
-		Assert.Equal("15", Scenes.CrowdScore.Text);
+		Assert.Equal("17", Scenes.CrowdScore.Text);
 		Assert.True(Scenes.Excitement[2].mParticles[0].enableEmission);
 		Assert.Contains("Cheer2", Engine.PlayedSounds);
 		Assert.Equal(FinalShotLevel.Super, FootballHandler.mShotLevel);

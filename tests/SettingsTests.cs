@@ -50,6 +50,7 @@ public class SettingsTests
 	public void LanguageButtonsLoadTheLanguageAndRefreshTheTexts() {
 		Host.Start();
 		TeamCentralControl.AvailableLanguages = new[] { "English", "Swedish", "A", "B", "C" };
+		PlayerPrefs.SetString("Language", "Swedish");
 		LanguageSettingsManager manager = null;
 		LanguageSettingButton alone = null;
 		SpriteText tagged = null;
@@ -70,7 +71,7 @@ public class SettingsTests
 			manager.mMaxHorizontal = 8f;
 			manager.mVerticalSpacing = 2f;
 			alone = (LanguageSettingButton)Object.Instantiate(prefab);
-			alone.SetLanguage("English");
+			alone.SetLanguage("Swedish");
 			tagged = Scenes.Add<SpriteText>("Tagged");
 			tagged.gameObject.AddComponent<TextGetTag>().mTag = "MESSAGE_SHOP_UNAVAILABLE";
 			tagged.gameObject.AddComponent<FitSpriteTextFontSize>().mMaxCharacters = 20;
@@ -83,18 +84,18 @@ public class SettingsTests
 		Assert.Equal(new[] { "English", "Swedish", "A", "B", "C" }, buttons.Select(b => b.name));
 		Assert.Equal(new[] { -3f, -1f, 1f, 3f, 0f }, buttons.Select(b => b.transform.localPosition.x));
 		Assert.Equal(-2f, buttons[4].transform.localPosition.y);
-		Assert.True(buttons[0].mSelected.activeSelf && buttons[1].mNotSelected.activeSelf);
-
-		Scenes.Tap(buttons[1].GetComponent<UIButton>());
-		Assert.Equal("Swedish", NeoLanguageManager.UsedLanguage);
-		Assert.Equal("Butiken är inte tillgänglig just nu.", tagged.Text);
-		Assert.Equal(20f / tagged.Text.Length, tagged.transform.localScale.x, 5);
 		Assert.True(buttons[1].mSelected.activeSelf && buttons[0].mNotSelected.activeSelf);
+
+		Scenes.Tap(buttons[0].GetComponent<UIButton>());
+		Assert.Equal("English", NeoLanguageManager.UsedLanguage);
+		Assert.Equal("The shop is not available right now.", tagged.Text);
+		Assert.Equal(20f / tagged.Text.Length, tagged.transform.localScale.x, 5);
+		Assert.True(buttons[0].mSelected.activeSelf && buttons[1].mNotSelected.activeSelf);
 
 		PopupManager.PolitePopup(choice.mPopup);
 		Scenes.Tap(alone.GetComponent<UIButton>());
-		Assert.Equal("English", NeoLanguageManager.UsedLanguage);
-		Assert.Equal("The shop is not available right now.", tagged.Text);
+		Assert.Equal("Swedish", NeoLanguageManager.UsedLanguage);
+		Assert.Equal("Butiken är inte tillgänglig just nu.", tagged.Text);
 		Assert.False(choice.mPopup.mGO.activeSelf);
 	}
 

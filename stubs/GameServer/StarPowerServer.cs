@@ -39,6 +39,8 @@ namespace com.ea.starpowerapi
 				return Package.Answer(Accounts.Exists(a => a.Email == email) ? "Success" : "UnknownEmail");
 			}
 			Account account = Accounts.Find(a => a.TokenId == request.TokenId);
+			// The challenges are listed to a device without a sign-in too: no scores, nothing bought.
+			if (account == null && request is ChallengesRequest && string.IsNullOrEmpty(request.TokenId)) account = new Account { DisplayName = string.Empty };
 			if (account == null) return Package.Answer("NoTokenID");
 			if (request.Version != RequiredVersion) return Package.Answer("IncorrectVersionId");
 			if (request is CatalogueRequest) return Package.Answer("Success", "Items", Package.List(Catalogue.Values, i => Package.Of(i, account)));
