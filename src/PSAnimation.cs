@@ -74,8 +74,8 @@ public class PSAnimation : MonoBehaviour
 		mFullAnimationTime += (mLength - mPlaySpeeds[mPlaySpeeds.Length-1].mStart) * mPlaySpeeds[mPlaySpeeds.Length-1].mPlaySpeed;
 
 
-		// Holds the start point, one point per later entry and the end point, Length + 1 in all.
-		// The example gives (0,0), (1,1) and (1.0,3).
+		// Holds the start point, one point per later entry at its start's fraction of mLength, and
+		// the end point, Length + 1 in all. The example gives (0,0), (0.5,1) and (1.0,3).
 		mCalcedCurve = new TimeCurve( 1 + mPlaySpeeds.Length );
 		mCalcedCurve.AddPoint(0, 0.0f);
 
@@ -86,7 +86,7 @@ public class PSAnimation : MonoBehaviour
 
 			v += mPlaySpeeds[a-1].mPlaySpeed * l;
 
-			mCalcedCurve.AddPoint( mPlaySpeeds[a].mStart, v);
+			mCalcedCurve.AddPoint( mPlaySpeeds[a].mStart / mLength, v);
 		}
 
 		{
@@ -159,7 +159,7 @@ public class PSAnimation : MonoBehaviour
 		// Entries are expected in ascending mStart order.
 		for(int a = mPlaySpeeds.Length-1 ; a >= 0 ; a--)
 		{
-			if( mPlaySpeeds[a].mStart * mLength <= mTime )
+			if( mPlaySpeeds[a].mStart / mLength <= mTime )
 			{
 				for(int s = 0;s < mActions.Length;s++)
 				{

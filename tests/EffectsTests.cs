@@ -64,10 +64,30 @@ public class EffectsTests
 		Assert.Equal(2, done);
 		Assert.True(copy == null);
 
+		Engine.Asset("SpeedCartoon", () => {
+			Cartoon cartoon = Scenes.Add<Cartoon>("SpeedCartoon");
+			PSAnimation kick = Animation("Kick", cartoon.transform, 2f, 1f);
+			kick.mPlaySpeeds = new[] { kick.mPlaySpeeds[0], new PSAnimationSpeed { mStart = 1f, mPlaySpeed = 2f } };
+			kick.mActions = new PSAnimationAction[] { kick.gameObject.AddComponent<Probe>(), Scenes.Add<ParticleSystem>("Ball", kick.transform).gameObject.AddComponent<PSParticleSpeed>() };
+			cartoon.mAnimations = new[] { kick };
+			return cartoon.gameObject;
+		});
+		player.Play("SpeedCartoon", () => done++);
+		Probe kicked = Probe.Last;
+		Engine.Frame();
+		// 1 s at speed 1 and 1 s at speed 2 weigh 1 and 2 of 3: a third done after 1 s, two thirds after 1.5 s.
+		Engine.Run(1f, 0.25f);
+		Assert.Equal(1f / 3f, kicked.mProgress, 5);
+		Assert.Equal(2f, kicked.GetComponent<PSAnimation>().mActions[1].particleSystem.playbackSpeed);
+		Engine.Run(0.5f, 0.25f);
+		Assert.Equal(2f / 3f, kicked.mProgress, 5);
+		Engine.Run(0.5f, 0.25f);
+		Assert.Equal(3, done);
+
 		player.Play("NoSuchCartoon", () => done++);
 		CartoonPlayer.CartoonEnabled = false;
 		player.Play("StartCartoon", () => done++);
-		Assert.Equal(4, done);
+		Assert.Equal(5, done);
 	}
 
 	[Fact]
