@@ -72,6 +72,8 @@ public class BoostPlayerManager : MonoBehaviour {
 	
 	WebResult mBuyResult;
 	WebResult mStartResult;
+	/// <summary>Set once the start sequence (social actions, then the session) has begun.</summary>
+	bool mStarting = false;
 	
 	int expectCost;
 	
@@ -90,6 +92,7 @@ public class BoostPlayerManager : MonoBehaviour {
 		// the same item ids that are later sent in the purchase.
 		mStartResult = null;
 		mBuyResult = null;
+		mStarting = false;
 		
 		mEDchosen = false;
 		mEBchosen = false;
@@ -298,8 +301,8 @@ public class BoostPlayerManager : MonoBehaviour {
 	/// </summary>
 	public void Play() {
 		
-		// Ignores repeat presses while a request is pending.
-		if (mStartResult != null || mBuyResult != null) { return; }
+		// Ignores repeat presses while a request is pending or the challenge is starting.
+		if (mStartResult != null || mBuyResult != null || mStarting) { return; }
 		
 		// compute cost
 		int buy = 0;
@@ -359,6 +362,7 @@ public class BoostPlayerManager : MonoBehaviour {
 		else {
 			
 			// no additional cost, so just start the challenge
+			mStarting = true;
 			if (PlayerPrefs.GetInt("Joined" + SelectChallengeManager.CurrentlySelectedChallengeGuid, 0) <= 0) {
 				// First play of this challenge on this device runs Join, then Play, then starts
 				// the session. The Joined key then makes later plays skip Join; any value above 0
@@ -472,6 +476,7 @@ public class BoostPlayerManager : MonoBehaviour {
 			SpinningFootballManager.DecreaseSpinningFootball();
 			
 			// Same start sequence as the free path in Play.
+			mStarting = true;
 			if (PlayerPrefs.GetInt("Joined" + SelectChallengeManager.CurrentlySelectedChallengeGuid, 0) <= 0) {
 				OpenGraphCentral.ActOnChallenge(OGC.Join, SelectChallengeManager.CurrentlySelectedChallengeGuid, string.Empty, () => {
 					// OpenGraph Action

@@ -75,7 +75,8 @@ public class ButtonForgotPassword : ButtonAction
 #region INHERITED_FUNCTIONS_IMPLEMENTATION
 	public override void InputAction( ref POINTER_INFO ptr )
 	{
-		if(ptr.evt == this.mEvent && ptr.targetObj == this.mButton)
+		// A press while a reset is pending is ignored, so its result is not overwritten.
+		if(ptr.evt == this.mEvent && ptr.targetObj == this.mButton && this.mResult == null)
 		{
 			if(IsValidEmail(this.mEmailText.Text))
 			{

@@ -13,7 +13,8 @@ public class ButtonStartGame : ButtonAction
 #region EZ_INPUT_FUNCTIONS
 	public override void InputAction ( ref POINTER_INFO ptr )
 	{
-		if(ptr.evt == this.mEvent && ptr.targetObj == this.mButton)
+		// A press while a request is pending is ignored, so its result is not overwritten.
+		if(ptr.evt == this.mEvent && ptr.targetObj == this.mButton && this.mWebRequest == null)
 		{
 			PerformRequest();
 		}
@@ -23,6 +24,9 @@ public class ButtonStartGame : ButtonAction
 #region HELPER_FUNCTIONS
 	private void PerformRequest()
 	{
+		// Raised for every request, local errors included, as Update lowers it for each.
+		SpinningFootballManager.IncreaseSpinningFootball();
+		
 		if(!AccountHandler.IsLoggedIn)
 		{
 			// When logged out, no server call is made and a WebResult built from the error name is
@@ -39,7 +43,6 @@ public class ButtonStartGame : ButtonAction
 		}
 		
 		this.mWebRequest = WebServices.StartGame(WebServiceParameters.CurrentlySelectedChallengeID);
-		SpinningFootballManager.IncreaseSpinningFootball();
 	}
 	
 	private void Update()
@@ -84,7 +87,10 @@ public class ButtonStartGame : ButtonAction
 	
 	private void HandleError()
 	{
-		PopupManager.PolitePopup(mWrongVersion);
+		if(this.mWebRequest.Error == "IncorrectVersionId")
+		{
+			PopupManager.PolitePopup(mWrongVersion);
+		}
 	}
 #endregion HELPER_FUNCTIONS
 }

@@ -31,8 +31,10 @@ public class MenuTests
 		Menus.TextPopups.mPopup.Deactivate();
 		forgot.mEmailText.Text = "nobody@example.com";
 		Tap(forgot);
+		Tap(forgot);
 		Assert.True(Menus.Spinner.activeSelf);
 		Engine.Frame();
+		Assert.False(Menus.Spinner.activeSelf);
 		Assert.True(Menus.TextPopups.mPopup.mGO.activeSelf && Menus.TextPopups.mTitle.Text == "Failed");
 		Assert.True(AccountHandler.IsLoggedIn);
 
