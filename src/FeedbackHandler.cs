@@ -164,6 +164,8 @@ public class FeedbackHandler : MonoBehaviour {
 	}
 	
 	public static void Reset(bool success) {
+		// On success, the points gathered so far are stored before the count starts over.
+		if (success) mPrevPoints = mGatheredPoints;
 		mGatheredPoints = 0;
 		if (Instance != null && Instance.mCrowdScoreDisplay != null) Instance.mCrowdScoreDisplay.Text = "0";
 		Instance.mTickerTimer = 1f;
@@ -176,8 +178,7 @@ public class FeedbackHandler : MonoBehaviour {
 		Instance.mCurrentExcitement = 0;
 		
 		// On failure, the points stored at the last successful reset are restored and shown.
-		if (success) mPrevPoints = mGatheredPoints;
-		else {
+		if (!success) {
 			mGatheredPoints = mPrevPoints;
 			Instance.mCrowdScoreDisplay.Text = mGatheredPoints.ToString();
 		}

@@ -35,6 +35,8 @@ public class GameLogic : MonoBehaviour {
 
 	private static int mScore;
 	private static int mSetStartScore;
+	/// <summary>The crowd points shown when the set began: after a retry, those kept at the last success.</summary>
+	private static int mSetStartPoints;
 	private static int mPoints;
 	private static readonly List<ScoreSummaryManager.ShotIndicator> mShots = new List<ScoreSummaryManager.ShotIndicator>();
 
@@ -116,6 +118,7 @@ public class GameLogic : MonoBehaviour {
 		mDispatchTimer = 0f;
 		mLive.Clear();
 		mSetStartScore = mScore;
+		mSetStartPoints = FeedbackHandler.GatheredPoints;
 		PowerBar.Reset(mSet.Length);
 		FootballHandler.Reset();
 		CrowdExcitment.Deactivate();
@@ -190,7 +193,7 @@ public class GameLogic : MonoBehaviour {
 			Invoke("AfterShot", 0.1f);
 			return;
 		}
-		if (mGoal) mPoints += FeedbackHandler.GatheredPoints;
+		if (mGoal) mPoints += FeedbackHandler.GatheredPoints - mSetStartPoints;
 
 		if (!mGoal && !IsPractise) {
 			// The screen is shown first, so the retry controller on it has woken.

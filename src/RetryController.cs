@@ -80,6 +80,9 @@ public class RetryController : MonoBehaviour {
 	
 	public void Retry() {
 		
+		// Ignores repeat presses while the purchase is pending.
+		if (mRetryResult != null) { return; }
+		
 		bool enough = false;
 		
 		enough = Wallet.Credits >= mCost;

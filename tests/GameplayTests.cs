@@ -102,6 +102,10 @@ public class GameplayTests
 		Host.Sell(Host.RetryItem, 30);
 		Host.Challenge("ch1", "Cup", "Running", "Running", "Upcoming", "Upcoming");
 		Host.StartChallenge();
+		Program.PlaySet(Scenes.Direction);
+		int kept = int.Parse(Scenes.CrowdScore.Text);
+		Engine.Frame();
+		Scenes.Tap(Scenes.NextShotButton);
 
 		Program.PlaySet(arrow => Vector3.zero);
 
@@ -109,20 +113,25 @@ public class GameplayTests
 		Engine.Frame();
 		Assert.Equal("Cup", Scenes.Retry.mChallengeTitle.Text);
 		Assert.Equal("30", Scenes.Retry.mCost1.Text);
-		Assert.True(Scenes.Retry.mShotIndicators[0].mMiss.activeSelf);
+		Assert.True(Scenes.Retry.mShotIndicators[1].mMiss.activeSelf);
 		Assert.True(Scenes.Retry.mLeagueIndicator.mObjects[(int)League.QuarterFinal].activeSelf);
 
+		Scenes.Tap(Scenes.RetryButton);
 		Scenes.Tap(Scenes.RetryButton);
 		Engine.Frame();
 		Assert.Equal(70, Wallet.Credits);
 		Assert.False(Scenes.RetryScreen.activeSelf);
+		// The retried set starts from the points kept at the last goal, which the wallet has already.
+		Assert.Equal(kept.ToString(), Scenes.CrowdScore.Text);
 		Assert.Equal(new[] { "Arrow Up: Flawless", "Arrow Right: Flawless", "Arrow Down: Flawless", "Arrow Left: Flawless", "Shot: goal" }, Program.PlaySet(Scenes.Direction));
+		int points = int.Parse(Scenes.CrowdScore.Text);
 
 		Engine.Frame();
 		Scenes.Tap(Scenes.NextShotButton);
 		Program.PlaySet(arrow => Vector3.zero);
 		Scenes.Tap(Scenes.GiveUpButton);
 		Assert.True(Scenes.SummaryScreen.activeSelf);
+		Assert.Equal(points, Wallet.Points);
 	}
 
 	[Fact]
