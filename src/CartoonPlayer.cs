@@ -119,9 +119,11 @@ public class CartoonPlayer : MonoBehaviour {
 		// Call user.
 		if( mOnDone != null )
 		{
-			// The callback is cleared after it runs, so a later CartoonDone cannot run it twice.
-			mOnDone();
+			// The callback is cleared before it runs, so a later CartoonDone cannot run it twice and
+			// a cartoon that it plays keeps its own callback.
+			Action onDone = mOnDone;
 			mOnDone = null;
+			onDone();
 		}
 	}
 
@@ -133,10 +135,10 @@ public class CartoonPlayer : MonoBehaviour {
 			DestroyImmediate( mCurrentlyPlaying.gameObject );
 		}
 
+		Resources.UnloadAsset( mCurrentCartoon );
+
 		mCurrentlyPlaying = null;
 		mCurrentCartoon = null;
-
-		Resources.UnloadAsset( mCurrentCartoon );
 	}
 
 	// Start

@@ -43,18 +43,18 @@ public class PSAnimation : MonoBehaviour
 
 	public void Play()
 	{
-		// Both early exits call mOnDone without a null check, so it must be set before Play.
+		// Both early exits end the animation at once, calling mOnDone when it is set.
 		if( Mathf.Approximately(mLength, 0.0f) )
 		{
 			Debug.LogError("This animation has a length of 0! Oh no.");
-			mOnDone();
+			if( mOnDone != null ) mOnDone();
 			return;
 		}
 
 		if( mPlaySpeeds.Length == 0 )
 		{
 			Debug.LogError("This animation has no play speeds.");
-			mOnDone();
+			if( mOnDone != null ) mOnDone();
 			return;
 		}
 

@@ -57,12 +57,16 @@ public class EffectsTests
 		Assert.Equal(1, done);
 		Assert.True(copy == null);
 
-		player.Play("StartCartoon", () => done++);
+		// A skipped cartoon whose callback plays the next one: that one keeps its own callback.
+		player.Play("StartCartoon", () => { done++; player.Play("StartCartoon", () => done++); });
 		copy = Probe.Last.transform.parent.GetComponent<Cartoon>();
 		Engine.Press(Vector3.zero);
 		Engine.Frame();
 		Assert.Equal(2, done);
 		Assert.True(copy == null);
+		Engine.Press(Vector3.zero);
+		Engine.Frame();
+		Assert.Equal(3, done);
 
 		Engine.Asset("SpeedCartoon", () => {
 			Cartoon cartoon = Scenes.Add<Cartoon>("SpeedCartoon");
@@ -82,12 +86,12 @@ public class EffectsTests
 		Engine.Run(0.5f, 0.25f);
 		Assert.Equal(2f / 3f, kicked.mProgress, 5);
 		Engine.Run(0.5f, 0.25f);
-		Assert.Equal(3, done);
+		Assert.Equal(4, done);
 
 		player.Play("NoSuchCartoon", () => done++);
 		CartoonPlayer.CartoonEnabled = false;
 		player.Play("StartCartoon", () => done++);
-		Assert.Equal(5, done);
+		Assert.Equal(6, done);
 	}
 
 	[Fact]
