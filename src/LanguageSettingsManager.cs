@@ -54,7 +54,8 @@ public class LanguageSettingsManager : MonoBehaviour
 			float pos = (i % 4 + 0.5f) * (1f / itemsThisRow) - 0.5f;
 			float verticalPos = (i / 4);
 
-			Vector3 position = mButtonsRoot.position;
+			// The buttons are children of mButtonsRoot, so their offsets start from its origin.
+			Vector3 position = Vector3.zero;
 			position.x = mMaxHorizontal * pos;
 			position.y = position.y - mVerticalSpacing * verticalPos;
 			position.z = -1.1f;
