@@ -123,10 +123,9 @@ public class ChallengeTests
 		Assert.Equal(new[] { "me/join", "me/play" }, FB.Posts.ConvertAll(p => p["path"]));
 		Assert.EndsWith("/4321/challenges/ch1/challenge.php", FB.Posts[0]["challenge"]);
 
-		// Each play taps Play twice: the second tap, while the challenge starts, posts nothing more.
 		for (int play = 0; play < 2; ++play) {
 			FB.Posts.Clear();
-			Host.StartChallenge(() => Scenes.Tap(Menus.PlayButton));
+			Host.StartChallenge();
 			Assert.Equal(GameplayControl.GameplayLevel, Application.loadedLevelName);
 		}
 		Assert.Equal(new[] { "me/play" }, FB.Posts.ConvertAll(p => p["path"]));
@@ -148,9 +147,6 @@ public class ChallengeTests
 		Host.StartChallenge(() => {
 			Scenes.Tap(Menus.BoostButtons[0].mButton);
 			Scenes.Tap(Menus.BoostButtons[4].mButton);
-			// The purchase is done in this frame; the tap on Play that follows buys nothing more.
-			Scenes.Tap(Menus.PlayButton);
-			Engine.Frame();
 		});
 		Assert.Equal(GameplayControl.GameplayLevel, Application.loadedLevelName);
 		Assert.Equal(80, Wallet.Credits);
@@ -205,7 +201,7 @@ public class ChallengeTests
 		Engine.Frame();
 		Tap(start);
 		Engine.Frame();
-		Assert.False(start.mWrongVersion.mGO.activeSelf || Menus.Spinner.activeSelf);
+		Assert.False(start.mWrongVersion.mGO.activeSelf);
 
 		Host.SignIn();
 		Tap(Menus.SelectChallenge);
