@@ -17,9 +17,9 @@ public class ButtonForgotPassword : ButtonAction
 	public SpriteText mEmailText;
 #endregion VARIABLES
 
-#region BAH
+#region PRIVATE_VARIABLES
 	private WebResult mResult;
-#endregion BAH
+#endregion PRIVATE_VARIABLES
 	
 #region MONOBEHAVIOR_FUNCTIONS
 	private void OnEnable()

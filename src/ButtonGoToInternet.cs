@@ -28,7 +28,7 @@ public class ButtonGoToInternet : ButtonAction
 	private float mWaitBetweenAccessTimer;
 #endregion VARIABLES
 	
-#region MONOBEHVIOR_FUNCTIONS
+#region MONOBEHAVIOR_FUNCTIONS
 
 	public override void Start()
 	{

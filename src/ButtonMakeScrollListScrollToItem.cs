@@ -35,7 +35,7 @@ public class ButtonMakeScrollListScrollToItem : ButtonAction
 	/// <summary>
 	/// Performs the same scroll as a press, but can be called without an input event.
 	/// </summary>
-	public void BLARGH()
+	public void ScrollToItem()
 	{
 		if(this.mScrollList != null)
 			{

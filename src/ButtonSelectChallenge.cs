@@ -125,11 +125,11 @@ public class ButtonSelectChallenge : ButtonAction
 	{
 		if(this.mManager != null)
 		{
-			string sel = this.mManager.GetSelectedChallengeID();
+			string selectedID = this.mManager.GetSelectedChallengeID();
 			
 			// "NO_CH" means nothing is selected. The collider and renderers are turned off so the
 			// button can't be pressed or seen.
-			if(sel == "NO_CH")
+			if(selectedID == "NO_CH")
 			{
 				
 				if(this.mCollider != null)
@@ -179,17 +179,17 @@ public class ButtonSelectChallenge : ButtonAction
 					return;
 				}
 				
-				ChallengeTemplate temp = this.mManager.GetSelectedChallenge();
+				ChallengeTemplate template = this.mManager.GetSelectedChallenge();
 				
-				if(temp != null)
+				if(template != null)
 				{
-					WebServiceParameters.CurrentlySelectedChallengeID = temp.ChallengeID;
-					CachedChallenge.recentlyPlayedChallenge = temp.ChallengeID;
-					SelectChallengeManager.CurrentlySelectedChallengeName = temp.mChallengeTitle.Text;
+					WebServiceParameters.CurrentlySelectedChallengeID = template.ChallengeID;
+					CachedChallenge.recentlyPlayedChallenge = template.ChallengeID;
+					SelectChallengeManager.CurrentlySelectedChallengeName = template.mChallengeTitle.Text;
 					
 					// League index 0 to 3 maps to Qualifying through Final. Any other value leaves
 					// CurrentLeague unchanged.
-					int league = temp.FindCurrentLeague();
+					int league = template.FindCurrentLeague();
 					switch(league)
 					{
 					case 0:
@@ -208,7 +208,7 @@ public class ButtonSelectChallenge : ButtonAction
 						break;
 					}
 					
-					GameLogic.CurrentChallengeHighscore = temp.CurrentPersonalBest;
+					GameLogic.CurrentChallengeHighscore = template.CurrentPersonalBest;
 					
 					// Only one start request runs at a time, but presses while it is pending still
 					// overwrite the selection fields above.

@@ -14,12 +14,12 @@ public class ButtonSelectPlayer : ButtonAction
 		{
 			if(this.mManager != null)
 			{
-				PlayerTemplate temp = this.mManager.GetSelectedPlayer();
+				PlayerTemplate template = this.mManager.GetSelectedPlayer();
 				
-				if(temp != null)
+				if(template != null)
 				{
 					// The screen changes only when ChoosePlayer returns true.
-					if(temp.ChoosePlayer())
+					if(template.ChoosePlayer())
 					{
 						MenuManager.GoToMenuScreen(this.mSwitchToScreenID);
 					}

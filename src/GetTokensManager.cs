@@ -237,11 +237,11 @@ public class GetTokensManager : MonoBehaviour
         }
     }
 
-    public static void Select(ButtonSelectTokenPurchase bstp)
+    public static void Select(ButtonSelectTokenPurchase button)
     {
         if (Instance != null)
         {
-            Instance.LSelect(bstp);
+            Instance.LSelect(button);
         }
     }
 
@@ -362,9 +362,9 @@ public class GetTokensManager : MonoBehaviour
                 continue;
             }
             GameObject go = Instantiate(mSelectionTemplate) as GameObject;
-            SelectTokenHelper sth = go.GetComponent<SelectTokenHelper>();
+            SelectTokenHelper helper = go.GetComponent<SelectTokenHelper>();
             // MarkItem also links the row's button to this purchasable for Select.
-            sth.MarkItem(purchasable);
+            helper.MarkItem(purchasable);
 
             mSelectionScroll.AddItem(go);
             ArrayHelper.AddObjectToArray(go, mCurrentList, out mCurrentList);
@@ -395,14 +395,14 @@ public class GetTokensManager : MonoBehaviour
     /// <summary>
     /// Moves the marker onto the chosen row's origin and remembers the product for Confirm.
     /// </summary>
-    private void LSelect(ButtonSelectTokenPurchase bstp)
+    private void LSelect(ButtonSelectTokenPurchase button)
     {
-        mCurrentlySelected = bstp;
-        mCurrentIAP = bstp.mIAP;
+        mCurrentlySelected = button;
+        mCurrentIAP = button.mIAP;
         mCurrentIAPID = mCurrentIAP.ProductID;
 
         mSelectionMarker.SetActive(true);
-        mSelectionMarker.transform.parent = bstp.transform;
+        mSelectionMarker.transform.parent = button.transform;
         mSelectionMarker.transform.localPosition = Vector3.zero;
 
         Reposition();

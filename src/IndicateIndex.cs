@@ -10,13 +10,13 @@ public class IndicateIndex : MonoBehaviour {
 		
 		// An out-of-range index is clamped to the first or last object, and only that one stays
 		// active.
-		int mSelect = Mathf.Clamp(index, 0, mObjects.Length - 1);
+		int selected = Mathf.Clamp(index, 0, mObjects.Length - 1);
 		
 		for (int i = 0; i < mObjects.Length; ++i) {
-			mObjects[i].SetActive(i == mSelect);
+			mObjects[i].SetActive(i == selected);
 		}
 		
-		mIndicate = mSelect;
+		mIndicate = selected;
 	}
 	
 	void WhenEnabled() {

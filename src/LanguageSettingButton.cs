@@ -16,7 +16,7 @@ public class LanguageSettingButton : MonoBehaviour
 	private int mIndex;
 	private LanguageSettingsManager mManager;
 
-	private bool mHasInitalized = false;
+	private bool mHasInitialized = false;
 
 	[Serializable]
 	public class LanguageFlag
@@ -28,7 +28,7 @@ public class LanguageSettingButton : MonoBehaviour
 	void OnEnable()
 	{
 		// Until Initiate has run, the state is left for Initiate to set.
-		if (mHasInitalized)
+		if (mHasInitialized)
 		{
 			UpdateState(name == NeoLanguageManager.UsedLanguage);
 		}
@@ -57,7 +57,7 @@ public class LanguageSettingButton : MonoBehaviour
 		mNotSelected.SetActive(!chosen);
 
 		UpdateState(name == NeoLanguageManager.UsedLanguage);
-		mHasInitalized = true;
+		mHasInitialized = true;
 	}
 
 	public void SetLanguage(string language)

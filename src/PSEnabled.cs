@@ -46,15 +46,15 @@ public class PSEnabled : PSAnimationAction
 	// AnimationUpdate
 	public override void AnimationUpdate (float time)
 	{
-		bool nts = ((time >= mActiveTime) && (time < mInactiveTime));
+		bool active = ((time >= mActiveTime) && (time < mInactiveTime));
 		// State is only written on a transition, so SetActive is not called every frame.
-		if( mGO.activeSelf != nts )
+		if( mGO.activeSelf != active )
 		{
-			mGO.SetActive(nts);
+			mGO.SetActive(active);
 			// Update the particles too
 			if( mHasParticles )
 			{
-				mParticles.enableEmission = nts;
+				mParticles.enableEmission = active;
 			}
 		}
 	}
