@@ -315,12 +315,8 @@ public class BoostPlayerManager : MonoBehaviour {
 		
 		if (buy > 0) {
 			
-			bool enough = false;
-			
 			// Without enough credits the token shop opens and nothing is sent.
-			enough = Wallet.Credits >= buy;
-			
-			if (enough) {
+			if (Wallet.Credits >= buy) {
 				
 				// if we have credits, buy
 				List<string> items = new List<string>(5);

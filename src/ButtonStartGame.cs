@@ -70,8 +70,7 @@ public class ButtonStartGame : ButtonAction
 		// widening, or the cast throws.
 		if(this.mWebRequest.Data["Form"].GetType() == typeof(System.Int64))
 		{
-			long temp = (long)(this.mWebRequest.Data["Form"]);
-			WebServiceParameters.Form = temp;
+			WebServiceParameters.Form = (long)this.mWebRequest.Data["Form"];
 		}
 		else
 		{

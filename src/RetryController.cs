@@ -83,11 +83,7 @@ public class RetryController : MonoBehaviour {
 		// Ignores repeat presses while the purchase is pending.
 		if (mRetryResult != null) { return; }
 		
-		bool enough = false;
-		
-		enough = Wallet.Credits >= mCost;
-		
-		if (enough) {
+		if (Wallet.Credits >= mCost) {
 			// buy a reset session package
 			List<string> items = new List<string>(1);
 			items.Add("7a393b14fabb4b0987f6e7e8f08377a8");

@@ -49,7 +49,7 @@ public class TutorialPowerBar : MonoBehaviour {
 		mScaleTimer = 0.0f;
 
 		// Position target indicator.
-		float pos = mBar.transform.position.x - (float)(mBar.width) / 2.0f;
+		float pos = mBar.transform.position.x - mBar.width / 2.0f;
 
 		pos += (mBar.width * mTargetPower);
 		mTargetIndicator.transform.position = new Vector3(pos, mBar.transform.position.y, mBar.transform.position.z - 1.0f);
